@@ -1,0 +1,140 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace solitaire
+{
+    /// <summary>
+    /// Ace of hearts, rank 1. One heart in rPos24 replaces centre artwork.
+    /// </summary>
+    public class Ace_Hearts : Heart
+    {
+        #region Load Methods
+        private Image load_face()
+        {
+            // no face
+            return null;
+        }
+
+        private Image load_number()
+        {
+            // This is the embedded rA.gif, also used by Ace_Diamonds; a missing file throws.
+            return new Bitmap(this.GetType(), "rA.gif");
+        }
+        #endregion
+
+        /// <summary>
+        /// Drawing happens at the Card.rCard reference size, so rPos24 and the corner rectangles
+        /// are in reference units, and DrawImage then scales the whole card. slip: 20 of 100 at
+        /// width 71 gives 14.
+        /// </summary>
+        private void load_card()
+        {
+            // create a canvas to draw onto
+            canvas = new Bitmap(width, height);
+
+            // create an image to draw onto
+            Bitmap un_padded = new Bitmap(Card.rCard.Width, Card.rCard.Height);
+
+            // load the face and number
+            Image face = this.load_face();
+            // This is reloaded every build because RotateFlip below changes it in place.
+            Image number = this.load_number();
+
+            // create some places to draw our borders and corners
+            Graphics g = System.Drawing.Graphics.FromImage(un_padded);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // clear the card with transparency
+            g.Clear(Color.Magenta);
+
+            // draw the border and the blank card
+            DrawBlankCard(g);
+
+            // fitt the face onto the center rectangle of the card
+            FitImage(g, Heart.heart, Card.rPos24);
+
+            // fitt the number onto the bottom left of the card
+            FitImage(g, number, Card.rNumber);
+
+            // set the suites
+            FitImage(g, Heart.heart, Card.rSuite);
+            FitImage(g, Heart.heart_upsidedown, Card.ruSuite);
+
+            // flip the number around
+            number.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
+            // fitt the number onto the top right of the card
+            FitImage(g, number, Card.ruNumber);
+
+            // make the space transparent for easy blitting
+            un_padded.MakeTransparent(Color.Magenta);
+
+            // get a new image of the entire original size
+            g = System.Drawing.Graphics.FromImage(canvas);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // set the background transparent to allow for blitting
+            g.Clear(Color.Magenta);
+
+            // blit the image to the proper spot
+            g.DrawImage(un_padded, 0, 0, width, height);
+
+            // make this canvas transparent for use
+            canvas.MakeTransparent(System.Drawing.Color.Magenta);
+
+            // draw the black border
+            DrawBlackBorder(canvas);
+
+            // set the slip to make it easelyi viewable
+            slip = (int)((double)Card.rFace.X / (double)Card.rCard.Width * width);
+        }
+
+
+        #region Constructors
+        public Ace_Hearts()
+        {
+            this.rank = 1;
+        }
+
+        public Ace_Hearts(int width, int height)
+            : base(width, height)
+        {
+            this.rank = 1;
+        }
+        #endregion
+
+        #region Virtual Methods
+        /// <summary>
+        /// A matching size skips the rebuild.
+        /// </summary>
+        public override void Resize(int width, int height)
+        {
+            // test for no change
+            if (this.width == width && this.height == height)
+                return;
+
+            // These are stored first, because load_card reads them for canvas size and slip.
+            this.width = width;
+            this.height = height;
+
+            // reconstruct the card
+            load_card();
+        }
+
+        public override void CreateCard()
+        {
+            // Only the first call builds; after that the canvas is reused.
+            if (canvas == null)
+            {
+                // make the card now
+                load_card();
+            }
+        }
+        #endregion
+
+    }
+}

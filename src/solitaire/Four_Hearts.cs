@@ -1,0 +1,132 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace solitaire
+{
+    /// <summary>
+    /// Four of hearts, rank 4, with upright hearts at rPos11 and rPos31 and upside-down hearts at
+    /// rPos15 and rPos35.
+    /// </summary>
+    public class Four_Hearts : Heart
+    {
+        /// <summary>
+        /// All pips are drawn at reference size on un_padded, and only the final DrawImage applies
+        /// width and height, so positions scale with the card. slip: 25 of 100 at width 90
+        /// truncates to 22.
+        /// </summary>
+        private void load_card()
+        {
+            // create a canvas to draw onto
+            canvas = new Bitmap(width, height);
+
+            // create an image to draw onto
+            Bitmap un_padded = new Bitmap(Card.rCard.Width, Card.rCard.Height);
+
+            // load the face and number
+            Image number = new Bitmap(this.GetType(), "r4.gif");
+
+            // create some places to draw our borders and corners
+            Graphics g = System.Drawing.Graphics.FromImage(un_padded);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // clear the card with transparency
+            g.Clear(Color.Magenta);
+
+            // draw the border and the blank card
+            DrawBlankCard(g);
+
+            // fitt the face onto the center rectangle of the card
+            FitImage(g, Heart.heart, Card.rPos11);
+            FitImage(g, Heart.heart, Card.rPos31);
+            FitImage(g, Heart.heart_upsidedown, Card.rPos15);
+            FitImage(g, Heart.heart_upsidedown, Card.rPos35);
+
+            // fitt the number onto the bottom left of the card
+            FitImage(g, number, Card.rNumber);
+
+            // set the suites
+            FitImage(g, Heart.heart, Card.rSuite);
+            FitImage(g, Heart.heart_upsidedown, Card.ruSuite);
+
+            // flip the number around
+            number.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
+            // fitt the number onto the top right of the card
+            FitImage(g, number, Card.ruNumber);
+
+            // make the space transparent for easy blitting
+            un_padded.MakeTransparent(Color.Magenta);
+
+            // get a new image of the entire original size
+            g = System.Drawing.Graphics.FromImage(canvas);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // set the background transparent to allow for blitting
+            g.Clear(Color.Magenta);
+
+            // blit the image to the proper spot
+            g.DrawImage(un_padded, 0, 0, width, height);
+
+            // make this canvas transparent for use
+            canvas.MakeTransparent(System.Drawing.Color.Magenta);
+
+            // draw the black border
+            DrawBlackBorder(canvas);
+
+            // set the slip to make it easelyi viewable
+            slip = (int)((double)Card.rFace.X / (double)Card.rCard.Width * width);
+        }
+
+
+        #region Constructors
+        public Four_Hearts()
+        {
+            this.rank = 4;
+        }
+
+        /// <summary>
+        /// rank is assigned after base(width, height) has run.
+        /// </summary>
+        public Four_Hearts(int width, int height)
+            : base(width, height)
+        {
+            this.rank = 4;
+        }
+        #endregion
+
+        #region Virtual Methods
+        /// <summary>
+        /// A call with the current size returns without drawing anything.
+        /// </summary>
+        public override void Resize(int width, int height)
+        {
+            // test for no change
+            if (this.width == width && this.height == height)
+                return;
+
+            // load_card reads these for the canvas and slip. Zero or negative sizes make new
+            // Bitmap throw.
+            this.width = width;
+            this.height = height;
+
+            // reconstruct the card
+            load_card();
+        }
+
+        public override void CreateCard()
+        {
+            // The card is built on first request only.
+            if (canvas == null)
+            {
+                // make the card now
+                load_card();
+            }
+        }
+        #endregion
+
+    }
+}

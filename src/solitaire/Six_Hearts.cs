@@ -1,0 +1,134 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace solitaire
+{
+    /// <summary>
+    /// Six of hearts, rank 6, with upright hearts at rPos11, rPos31, rPos13 and rPos33 and
+    /// upside-down hearts at rPos15 and rPos35.
+    /// </summary>
+    public class Six_Hearts : Heart
+    {
+        /// <summary>
+        /// The card is drawn at reference size and then scaled. The magenta background is keyed out
+        /// on both bitmaps, so artwork must avoid pure magenta. slip truncates: 20 of 100 at width
+        /// 71 gives 14.
+        /// </summary>
+        private void load_card()
+        {
+            // create a canvas to draw onto
+            canvas = new Bitmap(width, height);
+
+            // create an image to draw onto
+            Bitmap un_padded = new Bitmap(Card.rCard.Width, Card.rCard.Height);
+
+            // load the face and number
+            Image number = new Bitmap(this.GetType(), "r6.gif");
+
+            // create some places to draw our borders and corners
+            Graphics g = System.Drawing.Graphics.FromImage(un_padded);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // clear the card with transparency
+            g.Clear(Color.Magenta);
+
+            // draw the border and the blank card
+            DrawBlankCard(g);
+
+            // fitt the face onto the center rectangle of the card
+            FitImage(g, Heart.heart, Card.rPos11);
+            FitImage(g, Heart.heart, Card.rPos31);
+            FitImage(g, Heart.heart, Card.rPos13);
+            FitImage(g, Heart.heart, Card.rPos33);
+            FitImage(g, Heart.heart_upsidedown, Card.rPos15);
+            FitImage(g, Heart.heart_upsidedown, Card.rPos35);
+
+            // fitt the number onto the bottom left of the card
+            FitImage(g, number, Card.rNumber);
+
+            // set the suites
+            FitImage(g, Heart.heart, Card.rSuite);
+            FitImage(g, Heart.heart_upsidedown, Card.ruSuite);
+
+            // flip the number around
+            number.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
+            // fitt the number onto the top right of the card
+            FitImage(g, number, Card.ruNumber);
+
+            // make the space transparent for easy blitting
+            un_padded.MakeTransparent(Color.Magenta);
+
+            // get a new image of the entire original size
+            g = System.Drawing.Graphics.FromImage(canvas);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // set the background transparent to allow for blitting
+            g.Clear(Color.Magenta);
+
+            // blit the image to the proper spot
+            g.DrawImage(un_padded, 0, 0, width, height);
+
+            // make this canvas transparent for use
+            canvas.MakeTransparent(System.Drawing.Color.Magenta);
+
+            // draw the black border
+            DrawBlackBorder(canvas);
+
+            // set the slip to make it easelyi viewable
+            slip = (int)((double)Card.rFace.X / (double)Card.rCard.Width * width);
+        }
+
+
+        #region Constructors
+        public Six_Hearts()
+        {
+            this.rank = 6;
+        }
+
+        /// <summary>
+        /// rank is set after the base constructor.
+        /// </summary>
+        public Six_Hearts(int width, int height)
+            : base(width, height)
+        {
+            this.rank = 6;
+        }
+        #endregion
+
+        #region Virtual Methods
+        /// <summary>
+        /// Equal sizes skip the rebuild.
+        /// </summary>
+        public override void Resize(int width, int height)
+        {
+            // test for no change
+            if (this.width == width && this.height == height)
+                return;
+
+            // These are set first, because load_card sizes canvas and slip from them. A zero or
+            // negative value makes new Bitmap throw.
+            this.width = width;
+            this.height = height;
+
+            // reconstruct the card
+            load_card();
+        }
+
+        public override void CreateCard()
+        {
+            // The card is built once; Resize handles later rebuilds.
+            if (canvas == null)
+            {
+                // make the card now
+                load_card();
+            }
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,128 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace solitaire
+{
+    /// <summary>
+    /// Three of hearts, rank 3, with pips at rPos21, rPos24 and rPos27.
+    /// </summary>
+    public class Three_Hearts : Heart
+    {
+        /// <summary>
+        /// Magenta marks the background and is keyed out twice, before and after scaling, so
+        /// artwork must avoid pure magenta. The rank mark is reloaded per build because RotateFlip
+        /// mutates it.
+        /// </summary>
+        private void load_card()
+        {
+            // create a canvas to draw onto
+            canvas = new Bitmap(width, height);
+
+            // create an image to draw onto
+            Bitmap un_padded = new Bitmap(Card.rCard.Width, Card.rCard.Height);
+
+            // load the face and number
+            Image number = new Bitmap(this.GetType(), "r3.gif");
+
+            // create some places to draw our borders and corners
+            Graphics g = System.Drawing.Graphics.FromImage(un_padded);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // clear the card with transparency
+            g.Clear(Color.Magenta);
+
+            // draw the border and the blank card
+            DrawBlankCard(g);
+
+            // fitt the face onto the center rectangle of the card
+            FitImage(g, Heart.heart, Card.rPos21);
+            // rPos24 takes the upright heart, as on the aces that draw a single pip there.
+            FitImage(g, Heart.heart, Card.rPos24);
+            FitImage(g, Heart.heart_upsidedown, Card.rPos27);
+
+            // fitt the number onto the bottom left of the card
+            FitImage(g, number, Card.rNumber);
+
+            // set the suites
+            FitImage(g, Heart.heart, Card.rSuite);
+            FitImage(g, Heart.heart_upsidedown, Card.ruSuite);
+
+            // flip the number around
+            number.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
+            // fitt the number onto the top right of the card
+            FitImage(g, number, Card.ruNumber);
+
+            // make the space transparent for easy blitting
+            un_padded.MakeTransparent(Color.Magenta);
+
+            // get a new image of the entire original size
+            g = System.Drawing.Graphics.FromImage(canvas);
+
+            // set the interpolation mode to high for maximum picture quality
+            g.InterpolationMode = InterpolationMode.High;
+
+            // set the background transparent to allow for blitting
+            g.Clear(Color.Magenta);
+
+            // blit the image to the proper spot
+            g.DrawImage(un_padded, 0, 0, width, height);
+
+            // make this canvas transparent for use
+            canvas.MakeTransparent(System.Drawing.Color.Magenta);
+
+            // draw the black border
+            DrawBlackBorder(canvas);
+
+            // set the slip to make it easelyi viewable
+            slip = (int)((double)Card.rFace.X / (double)Card.rCard.Width * width);
+        }
+
+
+        #region Constructors
+        public Three_Hearts()
+        {
+            this.rank = 3;
+        }
+
+        public Three_Hearts(int width, int height)
+            : base(width, height)
+        {
+            this.rank = 3;
+        }
+        #endregion
+
+        #region Virtual Methods
+        /// <summary>
+        /// The same size returns early, so a card that was never built still needs CreateCard.
+        /// </summary>
+        public override void Resize(int width, int height)
+        {
+            // test for no change
+            if (this.width == width && this.height == height)
+                return;
+
+            // These are set before the rebuild, since load_card derives canvas size and slip from
+            // them.
+            this.width = width;
+            this.height = height;
+
+            // reconstruct the card
+            load_card();
+        }
+
+        public override void CreateCard()
+        {
+            // The first call builds; later calls reuse the canvas.
+            if (canvas == null)
+            {
+                // make the card now
+                load_card();
+            }
+        }
+        #endregion
+
+    }
+}
