@@ -11,7 +11,7 @@ namespace solitaire {
         protected int width = 165;
         protected int height = 255;
         protected bool face_down = true;
-        protected Image canvas;
+        protected Bitmap canvas;
         protected int rank;
         /// <summary>
         /// This is the default slip for the default width: 81 / 495 * 165 = 27.

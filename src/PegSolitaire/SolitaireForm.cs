@@ -58,17 +58,54 @@ namespace Solitaire
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent()
         {
+            this.MenuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.EindeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.EindeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuStrip1.SuspendLayout();
             this.SuspendLayout();
+            // 
+            // MenuStrip1
+            // 
+            this.MenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.EindeToolStripMenuItem,
+            this.EindeToolStripMenuItem1});
+            this.MenuStrip1.Location = new System.Drawing.Point(0, 0);
+            this.MenuStrip1.Name = "MenuStrip1";
+            this.MenuStrip1.Size = new System.Drawing.Size(284, 24);
+            this.MenuStrip1.TabIndex = 0;
+            this.MenuStrip1.Text = "MenuStrip1";
+            // 
+            // EindeToolStripMenuItem
+            // 
+            this.EindeToolStripMenuItem.Name = "EindeToolStripMenuItem";
+            this.EindeToolStripMenuItem.Size = new System.Drawing.Size(64, 20);
+            this.EindeToolStripMenuItem.Text = "Opnieuw";
+            this.EindeToolStripMenuItem.Click += new System.EventHandler(this.EindeToolStripMenuItem_Click);
+            // 
+            // EindeToolStripMenuItem1
+            // 
+            this.EindeToolStripMenuItem1.Name = "EindeToolStripMenuItem1";
+            this.EindeToolStripMenuItem1.Size = new System.Drawing.Size(48, 20);
+            this.EindeToolStripMenuItem1.Text = "Einde";
+            this.EindeToolStripMenuItem1.Click += new System.EventHandler(this.EindeToolStripMenuItem1_Click);
             // 
             // SolitaireForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(284, 264);
+            this.Controls.Add(this.MenuStrip1);
+            this.MainMenuStrip = this.MenuStrip1;
             this.Name = "SolitaireForm";
             this.Text = "Solitaire";
+            this.MenuStrip1.ResumeLayout(false);
+            this.MenuStrip1.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
+        private System.Windows.Forms.MenuStrip MenuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem EindeToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem EindeToolStripMenuItem1;
         public SolitaireForm()
         {
             // Resize is hooked before InitializeComponent, which sets ClientSize and can raise
@@ -211,6 +248,43 @@ namespace Solitaire
                 this.vertrek_x = System.Convert.ToInt32(lblTemp.Name);
                 this.vertrek_y = System.Convert.ToInt32(lblTemp.Tag);
                 lblTemp.BackColor = System.Drawing.Color.Blue;
+            }
+        }
+        private void Label_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            // MouseUp weergeeft: "Het moment dat de linkermuisknop losgelaten wordt."
+            // Het ingedrukte label houdt de muis vast, dus e.Location is relatief tot dat label.
+            // Het doelvak is het vak onder de cursor; kan de pion daarheen springen, dan wordt de zet uitgevoerd.
+            System.Windows.Forms.Label lblTemp = (System.Windows.Forms.Label)sender;
+            if (this.vakjegeselecteerd == true)
+            {
+                int x = lblTemp.Left + e.X - this.tussenruimte_x;
+                int y = lblTemp.Top + e.Y - this.tussenruimte_y;
+                if (x >= 0 && y >= 0 && x < 7 * dimensie && y < 7 * dimensie && labeltabel[y / dimensie, x / dimensie] != null)
+                {
+                    this.stop_x = y / dimensie;
+                    this.stop_y = x / dimensie;
+                    if (spelbord.kanPionVerplaatstWorden(vertrek_x, vertrek_y, stop_x, stop_y))
+                    {
+                        spelbord.verplaatsPion(vertrek_x, vertrek_y, stop_x, stop_y);
+                        labeltabel[vertrek_x, vertrek_y].Text = "";
+                        labeltabel[(vertrek_x + stop_x) / 2, (vertrek_y + stop_y) / 2].Text = "";
+                        labeltabel[stop_x, stop_y].Text = "X";
+                        if (this.bepaalAantalResterendeZetten() == 0)
+                        {
+                            MessageBox.Show("Er zijn geen zetten meer mogelijk.", this.Text);
+                        }
+                    }
+                }
+                // de selectie eindigt altijd: alle vakjes krijgen terug hun initiële kleur.
+                this.vakjegeselecteerd = false;
+                foreach (Label vak in labeltabel)
+                {
+                    if (vak != null)
+                    {
+                        vak.BackColor = System.Drawing.Color.Crimson;
+                    }
+                }
             }
         }
         /// <summary>
