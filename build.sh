@@ -7,7 +7,7 @@ runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 passed=0
 failed=0
 for dll in tests/*/bin/Debug/*.Tests.dll; do
-  out=$(cd "$(dirname "$dll")" && timeout 900 xvfb-run -a mono "$runner" "$(basename "$dll")" -parallel none 2>&1)
+  out=$(cd "$(dirname "$dll")" && timeout 900 xvfb-run -a mono "$runner" "$(basename "$dll")" -parallel none -noappdomain 2>&1)
   echo "$out"
   summary=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
   if [ -z "$summary" ]; then

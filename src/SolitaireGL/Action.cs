@@ -115,9 +115,9 @@ namespace Solitaire {
 		}
 
 		public override void Undo(ref PlayTable table) {
-			// i never increments. RemoveAt(0) shifts the list, so the loop drains deckDraw from
-			// the front and restores deckStack's original order face up.
-			for(int i = 0; i < table.deckDraw.Count;) {
+			// Perform put deckStack's top card first, so draining deckDraw from the back restores
+			// deckStack's original order face up.
+			for(int i = table.deckDraw.Count - 1; i >= 0; i--) {
 				table.stacks["deckStack"].AddCard(
 					new Card(
 					table.deckDraw[i].Suit,
