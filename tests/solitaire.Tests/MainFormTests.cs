@@ -1,0 +1,168 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace solitaire.Tests
+{
+    public class MainFormTests : IDisposable
+    {
+        MainForm form = new MainForm();
+
+        public MainFormTests() { form.Show(); Application.DoEvents(); }
+        public void Dispose() { if (!form.IsDisposed) form.Dispose(); }
+
+        object Field(string name) =>
+            typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        void Call(string handler, params object[] args) =>
+            typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        void Menu(string item) => Call(item + "_Click", form, EventArgs.Empty);
+        Stack Stack(string name) => (Stack)Field(name);
+        Stack Play(int i) => ((Stack[])Field("play_stack"))[i];
+
+        void Press(Card card, MouseButtons button = MouseButtons.Left, int clicks = 1) =>
+            Call("MainForm_MouseDown", form, new MouseEventArgs(button, clicks, card.pos_x + card.Width / 2, card.pos_y + 5, 0));
+        void Release(int x, int y, MouseButtons button = MouseButtons.Left) =>
+            Call("MainForm_MouseUp", form, new MouseEventArgs(button, 1, x, y, 0));
+
+        // Closes the next dialog that opens after pressing the given button in it.
+        void Answer(Action<Form> answer)
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f != form) { timer.Stop(); answer(f); break; }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void StartAndDealLaySevenPlayStacksAnd24InTheStock()
+        {
+            for (int round = 0; round < 2; round++)
+            {
+                for (int i = 0; i < 7; i++)
+                {
+                    Assert.Equal(i + 1, Play(i).Count);
+                    Assert.False(Play(i).TopCard.FaceDown);
+                }
+                Assert.Equal(24, Stack("down_stack").Count);
+                Assert.Equal(0, Stack("up_stack").Count);
+                Press(Stack("down_stack").TopCard);
+                Menu("menuItem_Deal");
+            }
+        }
+
+        [Fact]
+        public void StockDrawsThreeOrOneAndItsEmptyPlaceTurnsTheCardsBack()
+        {
+            Menu("menuItem_DrawThree");
+            Press(Stack("down_stack").TopCard);
+            Assert.Equal(3, Stack("up_stack").Count);
+            Menu("menuItem_DrawOne");
+            Press(Stack("down_stack").TopCard);
+            Assert.Equal(4, Stack("up_stack").Count);
+            while (!Stack("down_stack").Empty) Press(Stack("down_stack").TopCard);
+            Press((Card)Field("down_stack_doily"));
+            Assert.Equal(24, Stack("down_stack").Count);
+            Assert.True(Stack("down_stack").TopCard.FaceDown);
+            Menu("menuItem_DrawThree");
+        }
+
+        [Fact]
+        public void RefusedDropGoesBack()
+        {
+            Card card = Play(6).TopCard;
+            int x = card.pos_x, y = card.pos_y;
+            Press(card);
+            Call("MainForm_MouseMove", form, new MouseEventArgs(MouseButtons.Left, 0, x + 40, y - 200, 0));
+            Release(x + 40, y - 200);
+            Assert.Equal(x, card.pos_x);
+            Assert.Equal(y, card.pos_y);
+            Assert.Same(card, Play(6).TopCard);
+        }
+
+        [Fact]
+        public void RulesOffAllowFreeMovesAndARightClickTurnsACard()
+        {
+            if ((bool)Field("bRulesEnforced")) Menu("menuItem_QuickRules");
+            Assert.False((bool)Field("bRulesEnforced"));
+            Card hidden = (Card)Play(6).TopCard;
+            foreach (Card c in Play(6)) if (c.FaceDown) { hidden = c; break; }
+            Press(hidden, MouseButtons.Right);
+            Assert.False(hidden.FaceDown);
+
+            Card moved = Play(6).TopCard;
+            Card target = Play(0).TopCard;
+            Press(moved);
+            int x = target.pos_x + target.Width / 2, y = target.pos_y + 5 + target.Slip;
+            Call("MainForm_MouseMove", form, new MouseEventArgs(MouseButtons.Left, 0, x, y, 0));
+            Release(x, y);
+            Assert.Same(moved, Play(0).TopCard);
+            Menu("menuItem_QuickRules");
+            Assert.True((bool)Field("bRulesEnforced"));
+        }
+
+        [Fact]
+        public void PeekModeShowsAFaceDownCardUntilRelease()
+        {
+            if (!(bool)Field("bPeekMode")) Menu("menuItem_QuickPeekMode");
+            Card hidden = null;
+            foreach (Card c in Play(6)) if (c.FaceDown) { hidden = c; break; }
+            Press(hidden);
+            Assert.True((bool)Field("peeking"));
+            Release(hidden.pos_x, hidden.pos_y);
+            Assert.False((bool)Field("peeking"));
+            Assert.True(hidden.FaceDown);
+        }
+
+        [Fact]
+        public void ViewMenusToggleTheStatusPanelAndFitTheWindow()
+        {
+            bool shown = ((MenuItem)Field("menuItem_View_status")).Checked;
+            Menu("menuItem_View_status");
+            Assert.NotEqual(shown, ((MenuItem)Field("menuItem_View_status")).Checked);
+            Assert.NotEqual(shown, ((Control)Field("statusBar")).Visible);
+            Menu("menuItem_View_status");
+
+            form.ClientSize = new System.Drawing.Size(400, 400);
+            Menu("menuItem_Fit_to_window");
+            Assert.True(((Deck)Field("deck")).CardWidth * 7 <= 400);
+        }
+
+        [Fact]
+        public void AboutShowsTitleAndVersion()
+        {
+            string text = null;
+            Answer(f => { foreach (Control c in f.Controls) text += c.Text + "|"; f.Close(); });
+            Menu("menuItem_About");
+            Assert.Contains("solitaire", text);
+            Assert.Contains("Version 1.0.0.0", text);
+        }
+
+        [Fact]
+        public void ChooseDeckSetsTheBackAndClosingSavesIt()
+        {
+            Answer(f =>
+            {
+                ((PictureBox)f.Controls["picture2"]).GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(f.Controls["picture2"], new object[] { EventArgs.Empty });
+                ((Button)f.Controls["button_OK"]).PerformClick();
+            });
+            Menu("menuItem_Choose_deck");
+            Assert.Equal(2, (int)Field("face_down_card_index"));
+            Assert.Equal(Card.BackgroundNames[2], Card.BackgroundName);
+
+            Answer(f => ((Button)f.Controls["button_Cancel"]).PerformClick());
+            Menu("menuItem_Choose_deck");
+            Assert.Equal(2, (int)Field("face_down_card_index"));
+
+            form.Close();
+            Settings settings = new Settings();
+            settings.Load();
+            Assert.Equal(Card.BackgroundNames[2], settings.FaceDownImage);
+        }
+    }
+}
