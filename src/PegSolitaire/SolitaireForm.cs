@@ -253,13 +253,16 @@ namespace Solitaire
         private void Label_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             // MouseUp weergeeft: "Het moment dat de linkermuisknop losgelaten wordt."
-            // Het ingedrukte label houdt de muis vast, dus e.Location is relatief tot dat label.
+            // Het ingedrukte label houdt de muis vast, dus sender is het vak waar de zet begon.
             // Het doelvak is het vak onder de cursor; kan de pion daarheen springen, dan wordt de zet uitgevoerd.
             System.Windows.Forms.Label lblTemp = (System.Windows.Forms.Label)sender;
             if (this.vakjegeselecteerd == true)
             {
-                int x = lblTemp.Left + e.X - this.tussenruimte_x;
-                int y = lblTemp.Top + e.Y - this.tussenruimte_y;
+                // Mono geeft een verkeerde e.Location zodra de cursor links van het ingedrukte label staat,
+                // dus het doelvak wordt bepaald uit de positie van de cursor zelf.
+                System.Drawing.Point plek = this.PointToClient(Control.MousePosition);
+                int x = plek.X - this.tussenruimte_x;
+                int y = plek.Y - this.tussenruimte_y;
                 if (x >= 0 && y >= 0 && x < 7 * dimensie && y < 7 * dimensie && labeltabel[y / dimensie, x / dimensie] != null)
                 {
                     this.stop_x = y / dimensie;
@@ -270,10 +273,6 @@ namespace Solitaire
                         labeltabel[vertrek_x, vertrek_y].Text = "";
                         labeltabel[(vertrek_x + stop_x) / 2, (vertrek_y + stop_y) / 2].Text = "";
                         labeltabel[stop_x, stop_y].Text = "X";
-                        if (this.bepaalAantalResterendeZetten() == 0)
-                        {
-                            MessageBox.Show("Er zijn geen zetten meer mogelijk.", this.Text);
-                        }
                     }
                 }
                 // de selectie eindigt altijd: alle vakjes krijgen terug hun initiële kleur.
@@ -284,6 +283,11 @@ namespace Solitaire
                     {
                         vak.BackColor = System.Drawing.Color.Crimson;
                     }
+                }
+                // na de laatste sprong wordt de speler verwittigd dat er geen zet meer overblijft.
+                if (this.bepaalAantalResterendeZetten() == 0)
+                {
+                    MessageBox.Show("Er zijn geen zetten meer mogelijk.", this.Text);
                 }
             }
         }

@@ -19,13 +19,15 @@ namespace Solitaire.Tests
         void Call(string handler, params object[] args) =>
             typeof(SolitaireForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 
-        // Hover, press and release as the mouse does: the release comes to the pressed square.
+        // Hover, press, move the pointer and release as the mouse does: the release comes to the
+        // pressed square.
         void Drag(int row, int column, int toRow, int toColumn)
         {
             Label from = Square(row, column), to = Square(toRow, toColumn);
             Call("Label_MouseEnter", from, EventArgs.Empty);
             Call("Label_MouseDown", from, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-            Point at = new Point(to.Left - from.Left + to.Width / 2, to.Top - from.Top + to.Height / 2);
+            Cursor.Position = to.PointToScreen(new Point(to.Width / 2, to.Height / 2));
+            Point at = from.PointToClient(Cursor.Position);
             Call("Label_MouseUp", from, new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
         }
 
