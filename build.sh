@@ -3,6 +3,7 @@
 set -u
 cd "$(dirname "$0")"
 dotnet build Solitaire.sln -nologo -v quiet || exit 1
+export MONO_REGISTRY_PATH="$(mktemp -d)"
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 passed=0
 failed=0

@@ -179,6 +179,8 @@ namespace solitaire
 			// the doily type is chosen from menuItem_DrawThree.Checked.
 			if( settings.DrawCount == 1 ) { this.menuItem_QuickDraw1or3.Text = "Draw: 1"; this.menuItem_DrawThree.Checked = false; this.menuItem_DrawOne.Checked = true; }
 			else { this.menuItem_QuickDraw1or3.Text = "Draw: 3"; this.menuItem_DrawThree.Checked = true; this.menuItem_DrawOne.Checked = false; }
+			this.menuItem_AutoAlign.Checked = settings.bAutoAlign;
+			this.menuItem_AutoFinish.Checked = settings.bAutoFinish;
 
 			// create the deck
 			if( settings.Maximized )

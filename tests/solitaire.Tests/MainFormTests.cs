@@ -159,10 +159,96 @@ namespace solitaire.Tests
             Menu("menuItem_Choose_deck");
             Assert.Equal(2, (int)Field("face_down_card_index"));
 
-            form.Close();
+            Menu("menuItem_Exit");
+            Assert.True(form.IsDisposed);
             Settings settings = new Settings();
             settings.Load();
             Assert.Equal(Card.BackgroundNames[2], settings.FaceDownImage);
+        }
+
+        [Fact]
+        public void AutoAlignAndAutoFinishAreSavedAndReadAtTheNextStart()
+        {
+            bool align = ((MenuItem)Field("menuItem_AutoAlign")).Checked;
+            bool finish = ((MenuItem)Field("menuItem_AutoFinish")).Checked;
+            Menu("menuItem_AutoAlign");
+            Menu("menuItem_AutoFinish");
+            form.Close();
+            form = new MainForm();
+            Assert.Equal(!align, ((MenuItem)Field("menuItem_AutoAlign")).Checked);
+            Assert.Equal(!finish, ((MenuItem)Field("menuItem_AutoFinish")).Checked);
+        }
+
+        // Deals until a play stack's top card passes the test.
+        Card DealUntil(Func<Card, bool> wanted)
+        {
+            for (int deal = 0; deal < 100; deal++)
+            {
+                for (int i = 0; i < 7; i++)
+                    if (wanted(Play(i).TopCard)) return Play(i).TopCard;
+                Menu("menuItem_Deal");
+            }
+            throw new Exception("no such deal");
+        }
+
+        [Fact]
+        public void DoubleClickSendsAnAceToASuitStack()
+        {
+            Card ace = DealUntil(c => c.Rank == 1);
+            Press(ace, MouseButtons.Left, 2);
+            Release(ace.pos_x, ace.pos_y);
+            Assert.Same(ace, ((Stack[])Field("suit_stack"))[0].TopCard);
+        }
+
+        [Fact]
+        public void DragWithTheRulesOnPlacesACardOnTheNextHigherOppositeSuit()
+        {
+            if (!(bool)Field("bRulesEnforced")) Menu("menuItem_QuickRules");
+            Card target = null;
+            Card moved = DealUntil(c =>
+            {
+                for (int i = 0; i < 7; i++)
+                    if (Card.SuitsOpposite(c, Play(i).TopCard) && Play(i).TopCard.Rank == c.Rank + 1) target = Play(i).TopCard;
+                return target != null;
+            });
+            Press(moved);
+            int x = target.pos_x + target.Width / 2, y = target.pos_y + target.Height / 2;
+            Call("MainForm_MouseMove", form, new MouseEventArgs(MouseButtons.Left, 0, x, y, 0));
+            Release(x, y);
+            foreach (Stack stack in (Stack[])Field("play_stack"))
+                if (stack.Contains(target)) Assert.Same(moved, stack.TopCard);
+        }
+
+        [Fact]
+        public void AutoFinishPlaysTheWinAndAClickDealsAgain()
+        {
+            if (!((MenuItem)Field("menuItem_AutoFinish")).Checked) Menu("menuItem_AutoFinish");
+            Stack("down_stack").Clear();
+            Stack("up_stack").Clear();
+            foreach (Card c in (Deck)Field("deck")) c.FaceDown = false;
+            form.Refresh();
+            Call("CheckForAutoFinish");
+            Assert.True(((Timer)Field("auto_finish_timer")).Enabled);
+            for (int i = 0; i < 53; i++) Call("auto_finish_timer_Tick", form, EventArgs.Empty);
+            int suits = 0;
+            foreach (Stack stack in (Stack[])Field("suit_stack")) suits += stack.Count;
+            Assert.Equal(52, suits);
+            Assert.True((bool)Field("bFinished"));
+            Assert.True(((Timer)Field("finished_animation_timer")).Enabled);
+            for (int i = 0; i < 5; i++) Call("finished_animation_timer_Tick", form, EventArgs.Empty);
+
+            Call("MainForm_MouseDown", form, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            Assert.False((bool)Field("bFinished"));
+            Assert.Equal(24, Stack("down_stack").Count);
+        }
+
+        [Fact]
+        public void AutoPlayMakesMovesByItself()
+        {
+            Menu("menuItem_AutoPlay");
+            Assert.True(((Timer)Field("auto_play2_timer")).Enabled);
+            for (int i = 0; i < 40; i++) Call("auto_play2_timer_Tick", form, EventArgs.Empty);
+            Assert.NotEqual(24, Stack("down_stack").Count);
         }
     }
 }
