@@ -8,10 +8,13 @@ namespace Solitaire {
 	/// Draws textured and filled quads in world coordinates with OpenGL's fixed pipeline.
 	/// </summary>
 	static class Spritebatch {
-		private static GameWindow window;
-
+		/// <summary>
+		/// The window's context is current here. Textures are drawn blended by their alpha.
+		/// </summary>
 		public static void Initialize(GameWindow window) {
-			Spritebatch.window = window;
+			GL.Enable(EnableCap.Texture2D);
+			GL.Enable(EnableCap.Blend);
+			GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 		}
 
 		public static void Clear(ClearBufferMask mask) {
@@ -23,9 +26,6 @@ namespace Solitaire {
 		/// layers stay inside the projection.
 		/// </summary>
 		public static void Begin(int layers, View view) {
-			GL.Enable(EnableCap.Texture2D);
-			GL.Enable(EnableCap.Blend);
-			GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 			GL.MatrixMode(MatrixMode.Projection);
 			GL.LoadIdentity();
 			GL.Ortho(-view.SizeScreen.Width / 2.0, view.SizeScreen.Width / 2.0,
