@@ -3,12 +3,12 @@
 set -u
 cd "$(dirname "$0")"
 dotnet build Solitaire.sln -nologo -v quiet || exit 1
-export MONO_REGISTRY_PATH="$(mktemp -d)"
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 passed=0
 failed=0
 for dll in tests/*/bin/Debug/*.Tests.dll; do
-  out=$(cd "$(dirname "$dll")" && timeout 900 xvfb-run -a mono "$runner" "$(basename "$dll")" -parallel none -noappdomain 2>&1)
+  # A home of its own keeps the card game's settings in Mono's registry apart from the user's.
+  out=$(cd "$(dirname "$dll")" && HOME="$(mktemp -d)" timeout 900 xvfb-run -a mono "$runner" "$(basename "$dll")" -parallel none -noappdomain 2>&1)
   echo "$out"
   summary=$(echo "$out" | grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
   if [ -z "$summary" ]; then

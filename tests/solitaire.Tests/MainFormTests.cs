@@ -74,11 +74,15 @@ namespace solitaire.Tests
         [Fact]
         public void RefusedDropGoesBack()
         {
+            if (!(bool)Field("bRulesEnforced")) Menu("menuItem_QuickRules");
             Card card = Play(6).TopCard;
             int x = card.pos_x, y = card.pos_y;
+            // Dropped on the empty slot of the top row, between the up stack and the suit stacks.
+            Card up = (Card)Field("up_stack_doily");
+            int dx = up.pos_x + (int)Field("slot_width") - x, dy = up.pos_y - y;
             Press(card);
-            Call("MainForm_MouseMove", form, new MouseEventArgs(MouseButtons.Left, 0, x + 40, y - 200, 0));
-            Release(x + 40, y - 200);
+            Call("MainForm_MouseMove", form, new MouseEventArgs(MouseButtons.Left, 0, x + card.Width / 2 + dx, y + 5 + dy, 0));
+            Release(x + card.Width / 2 + dx, y + 5 + dy);
             Assert.Equal(x, card.pos_x);
             Assert.Equal(y, card.pos_y);
             Assert.Same(card, Play(6).TopCard);
@@ -245,10 +249,17 @@ namespace solitaire.Tests
         [Fact]
         public void AutoPlayMakesMovesByItself()
         {
+            Func<string> board = () =>
+            {
+                string counts = Stack("down_stack").Count + "/" + Stack("up_stack").Count;
+                for (int i = 0; i < 7; i++) counts += "/" + Play(i).Count;
+                return counts;
+            };
+            string start = board();
             Menu("menuItem_AutoPlay");
             Assert.True(((Timer)Field("auto_play2_timer")).Enabled);
-            for (int i = 0; i < 40; i++) Call("auto_play2_timer_Tick", form, EventArgs.Empty);
-            Assert.NotEqual(24, Stack("down_stack").Count);
+            for (int i = 0; i < 400 && board() == start; i++) Call("auto_play2_timer_Tick", form, EventArgs.Empty);
+            Assert.NotEqual(start, board());
         }
     }
 }
