@@ -610,7 +610,7 @@ namespace Solitaire
 
         public void ResizeScreen()
         {
-            
+            CheckViewZoom();
         }
     }
 }

@@ -113,6 +113,18 @@ namespace Solitaire.Tests
         }
 
         [Fact]
+        public void AResizeRefitsTheZoom()
+        {
+            window.ClientSize = new System.Drawing.Size(591, 240);
+            for (int i = 0; i < 100 && window.ClientSize.Height != 240; i++)
+            {
+                window.ProcessEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(table.view.zoom < 1);
+        }
+
+        [Fact]
         public void EAutoSortsOnceEveryCardIsUp()
         {
             table.ClearCards();
