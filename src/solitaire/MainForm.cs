@@ -168,9 +168,9 @@ namespace solitaire
 			peeking = false;
 
 			face_down_cards = null;
-			face_down_card_index = 0;
 			// The face-down image name is static, shared by every card, and saved on close.
 			Card.BackgroundName = settings.FaceDownImage;
+			face_down_card_index = Array.IndexOf(Card.BackgroundNames, Card.BackgroundName);
 
 			if( bRulesEnforced && !bPeekMode ) this.logo = new Bitmap(typeof(MainForm), "logo2.gif");
 			else this.logo = new System.Drawing.Bitmap(typeof(MainForm), "logo.gif");
@@ -1679,6 +1679,7 @@ namespace solitaire
 		{
 			if( !this.menuItem_DrawThree.Checked )
 			{
+				this.menuItem_QuickDraw1or3.Text = "Draw: 3";
 				this.menuItem_DrawThree.Checked = true;
 				this.menuItem_DrawOne.Checked = false;
 
@@ -1702,6 +1703,7 @@ namespace solitaire
 		{
 			if( !this.menuItem_DrawOne.Checked )
 			{
+				this.menuItem_QuickDraw1or3.Text = "Draw: 1";
 				this.menuItem_DrawOne.Checked = true;
 				this.menuItem_DrawThree.Checked = false;
 

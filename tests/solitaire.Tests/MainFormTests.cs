@@ -64,11 +64,13 @@ namespace solitaire.Tests
             Menu("menuItem_DrawOne");
             Press(Stack("down_stack").TopCard);
             Assert.Equal(4, Stack("up_stack").Count);
+            Assert.Equal("Draw: 1", ((MenuItem)Field("menuItem_QuickDraw1or3")).Text);
             while (!Stack("down_stack").Empty) Press(Stack("down_stack").TopCard);
             Press((Card)Field("down_stack_doily"));
             Assert.Equal(24, Stack("down_stack").Count);
             Assert.True(Stack("down_stack").TopCard.FaceDown);
             Menu("menuItem_DrawThree");
+            Assert.Equal("Draw: 3", ((MenuItem)Field("menuItem_QuickDraw1or3")).Text);
         }
 
         [Fact]
@@ -149,6 +151,11 @@ namespace solitaire.Tests
         [Fact]
         public void ChooseDeckSetsTheBackAndClosingSavesIt()
         {
+            string back = Card.BackgroundName;
+            Answer(f => ((Button)f.Controls["button_OK"]).PerformClick());
+            Menu("menuItem_Choose_deck");
+            Assert.Equal(back, Card.BackgroundName);
+
             Answer(f =>
             {
                 ((PictureBox)f.Controls["picture2"]).GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
