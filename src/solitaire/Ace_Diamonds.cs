@@ -30,6 +30,7 @@ namespace solitaire
         private void load_card()
         {
             // create a canvas to draw onto
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             // create an image to draw onto
@@ -75,6 +76,7 @@ namespace solitaire
             un_padded.MakeTransparent(Color.Magenta);
 
             // get a new image of the entire original size
+            g.Dispose();
             g = System.Drawing.Graphics.FromImage(canvas);
 
             // set the interpolation mode to high for maximum picture quality
@@ -91,6 +93,9 @@ namespace solitaire
 
             // draw the black border
             DrawBlackBorder(canvas);
+            g.Dispose();
+            un_padded.Dispose();
+            number.Dispose();
 
             // set the slip to make it easelyi viewable
             slip = (int)((double)Card.rFace.X / (double)Card.rCard.Width * width);

@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             Bitmap card = new Bitmap(
@@ -43,6 +44,7 @@ namespace solitaire
 
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -52,6 +54,9 @@ namespace solitaire
 
             // Drawn at final size, so the border is not resampled.
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // e.g. rFace.X 10, rCard.Width 100, width 85 gives 8.5, cut to 8 by the int cast.
             slip = (int)(((double)Card.rFace.X

@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             // Everything is drawn at reference size, then scaled once onto canvas.
@@ -42,6 +43,7 @@ namespace solitaire
 
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -51,6 +53,9 @@ namespace solitaire
 
             // Drawn on the final-size canvas, so the border is not resampled.
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // e.g. rFace.X 12, rCard.Width 96, width 192 gives 24; without the double casts,
             // integer division would truncate the ratio.

@@ -9,6 +9,7 @@ namespace solitaire {
         private void load_card()
         {
             slip = (int)((((double)Card.rFace.X) / Card.rCard.Width) * this.width);
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(canvas);
             g.Clear(Color.Magenta);
@@ -26,6 +27,8 @@ namespace solitaire {
             g.DrawLine(p, slip + y + y, slip + y + y, width - slip - y - y, height - slip - y - y - y);
             g.DrawLine(p, width - slip - y - y, slip + y + y, slip + y + y, height - slip - y - y - y);
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            g.Dispose();
+            p.Dispose();
         }
         public Face_down_stack_doily()
         {

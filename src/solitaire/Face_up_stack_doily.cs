@@ -10,6 +10,7 @@ namespace solitaire {
         {
             // With the default size, slip 27 gives y = 18, a 72x146 box and a 9-pixel pen.
             slip = (int)((((double)Card.rFace.X) / Card.rCard.Width) * this.width);
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(canvas);
             g.Clear(Color.Magenta);
@@ -23,6 +24,8 @@ namespace solitaire {
             Pen p = new Pen(Color.LightGreen, y / 2);
             rr.DrawRoundRectangle(g, p, slip + y, slip + y, w, h, y);
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            g.Dispose();
+            p.Dispose();
         }
         public Face_up_stack_doily()
         {

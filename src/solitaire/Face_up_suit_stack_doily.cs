@@ -9,6 +9,7 @@ namespace solitaire {
         private void load_card()
         {
             slip = (int)((((double)Card.rFace.X) / Card.rCard.Width) * this.width);
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(canvas);
             g.Clear(Color.Magenta);
@@ -26,6 +27,9 @@ namespace solitaire {
             // slip + 36, slip + 73.
             g.FillEllipse(b, slip + w / 2, slip + h / 2, y * 2, y * 2);
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            g.Dispose();
+            p.Dispose();
+            b.Dispose();
         }
         public Face_up_suit_stack_doily()
         {

@@ -9,6 +9,7 @@ namespace solitaire {
         private void load_card()
         {
             slip = (int)((((double)Card.rFace.X) / Card.rCard.Width) * this.width);
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(canvas);
             g.Clear(Color.Magenta);
@@ -29,6 +30,9 @@ namespace solitaire {
             rr.FillRoundRectangle(g, b, slip + y + y, slip + y + y, w, h, y);
             rr.DrawRoundRectangle(g, p, slip + y + y, slip + y + y, w, h, y);
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            g.Dispose();
+            b.Dispose();
+            p.Dispose();
         }
         public Face_up_three_stack_doily()
         {

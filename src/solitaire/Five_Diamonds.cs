@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             Bitmap card = new Bitmap(
@@ -38,6 +39,7 @@ namespace solitaire
 
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -48,6 +50,9 @@ namespace solitaire
             canvas.MakeTransparent(Color.Magenta);
 
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // e.g. rFace.X 10, rCard.Width 100, width 120 gives 12; the casts avoid integer
             // division.

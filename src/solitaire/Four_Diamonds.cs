@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             Bitmap card = new Bitmap(
@@ -37,6 +38,7 @@ namespace solitaire
 
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -46,6 +48,9 @@ namespace solitaire
 
             // Drawn at final size, so the border is not resampled.
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // Reference face offset scaled to the target width, e.g. 10 of 100 at width 75 gives
             // 7.5, truncated to 7.

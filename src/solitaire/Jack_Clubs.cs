@@ -25,6 +25,7 @@ namespace solitaire
         private void load_card()
         {
             // allocate buffers
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             // Composing at rCard size lets rFace, rNumber, rSuite and the other layout rectangles
             // be used without scaling.
@@ -60,6 +61,7 @@ namespace solitaire
             card_image.MakeTransparent(Color.Magenta);
 
             // draw the card image on the card
+            g.Dispose();
             g = Graphics.FromImage(canvas);
             g.InterpolationMode = InterpolationMode.High;
             // The scaled image goes onto magenta again, so the transparent areas can be keyed out
@@ -69,6 +71,10 @@ namespace solitaire
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
 
             DrawBlackBorder((Bitmap)canvas);
+            g.Dispose();
+            card_image.Dispose();
+            jack.Dispose();
+            jack_number.Dispose();
 
             // set the card specific attributes
             slip = (int)((double)rFace.X / (double)rCard.Width * width);

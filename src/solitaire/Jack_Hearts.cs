@@ -24,6 +24,7 @@ namespace solitaire
         private void load_card()
         {
             // allocate buffers
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Bitmap card_image = new Bitmap(rCard.Width, rCard.Height);
 
@@ -54,6 +55,7 @@ namespace solitaire
             card_image.MakeTransparent(Color.Magenta);
 
             // draw the card image on the card
+            g.Dispose();
             g = Graphics.FromImage(canvas);
             g.InterpolationMode = InterpolationMode.High;
             // The scaled image goes onto magenta again, so the edges can be keyed out after
@@ -63,6 +65,10 @@ namespace solitaire
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
 
             DrawBlackBorder((Bitmap)canvas);
+            g.Dispose();
+            card_image.Dispose();
+            jack.Dispose();
+            jack_number.Dispose();
 
             // set the card specific attributes
             slip = (int)((double)rFace.X / (double)rCard.Width * width);

@@ -29,6 +29,7 @@ namespace solitaire
         private void load_card()
         {
             // create a canvas to draw onto
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             // create an image to draw onto
@@ -74,6 +75,7 @@ namespace solitaire
             un_padded.MakeTransparent(Color.Magenta);
 
             // get a new image of the entire original size
+            g.Dispose();
             g = System.Drawing.Graphics.FromImage(canvas);
 
             // set the interpolation mode to high for maximum picture quality
@@ -90,6 +92,10 @@ namespace solitaire
 
             // draw the black border
             DrawBlackBorder(canvas);
+            g.Dispose();
+            un_padded.Dispose();
+            face.Dispose();
+            number.Dispose();
 
             // set the slip to make it easelyi viewable
             slip = (int)((double)Card.rFace.X / (double)Card.rCard.Width * width);

@@ -1100,7 +1100,9 @@ namespace solitaire
 						// The drag image spans the bounding box of every held card. It is filled
 						// with magenta, and that colour is then made transparent, so any magenta
 						// pixel in a card face would also vanish while dragging.
-						this.held_image = new Bitmap(x2 - x1, y2 - y1, this.CreateGraphics());
+						Graphics form_graphics = this.CreateGraphics();
+						this.held_image = new Bitmap(x2 - x1, y2 - y1, form_graphics);
+						form_graphics.Dispose();
 						Graphics g = Graphics.FromImage(this.held_image);
 						g.Clear(Color.Magenta);
 						// Offsetting by (-x1, -y1) moves board coordinates into the image. For
@@ -1410,6 +1412,7 @@ namespace solitaire
 
 			// clear the held cards
 			held_cards.Clear();
+			if( held_image != null ) held_image.Dispose();
 			held_image = null;
 
 			// redraw the board

@@ -17,6 +17,7 @@ namespace solitaire
 
             // Bitmap throws ArgumentException if width or height is zero or negative, so both must
             // be positive before this runs.
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);				// instantiate a bitmap to the size of the card requested
 
             Bitmap tcanvas = new Bitmap(rCard.Width, rCard.Height);					// instantiate a bitmap to the original size of the card
@@ -62,6 +63,10 @@ namespace solitaire
             g.DrawImage(tcanvas, 0, 0, width, height	);										// draw the large card onto the small card
             ((Bitmap)canvas).MakeTransparent(System.Drawing.Color.Magenta);						// make the magenta color transparent
             DrawBlackBorder((Bitmap)canvas);													// draw a black border around the card
+            tg.Dispose();
+            g.Dispose();
+            tcanvas.Dispose();
+            img_number_b.Dispose();
             // The double casts avoid integer division, which gives 0 whenever rFace.X <
             // rCard.Width. For example, with rFace.X 40, rCard.Width 400 and width 85: 0.1 × 85 =
             // 8.5, truncated to 8.

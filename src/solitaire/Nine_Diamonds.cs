@@ -8,6 +8,7 @@ namespace solitaire
         private void load_card()
         {
             // width and height must be positive, or the Bitmap constructor throws.
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             Bitmap card = new Bitmap(
@@ -44,6 +45,7 @@ namespace solitaire
             // Keyed transparent before scaling; only exact magenta pixels are affected.
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -52,6 +54,9 @@ namespace solitaire
             canvas.MakeTransparent(Color.Magenta);
 
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // Scales the face offset, e.g. rFace.X 10, rCard.Width 100, width 160 gives 16; the
             // double casts avoid integer division.

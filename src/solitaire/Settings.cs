@@ -36,15 +36,15 @@ namespace solitaire
             CardHeight = 255;
 
             // Centers a 1400x1000 window in the working area when it fits. Example: a 1920x1040
-            // area gives x = 260, y = 20.
+            // area at (0, 40) gives x = 260, y = 60.
             Rectangle r = Screen.AllScreens[0].WorkingArea; // main screen
 
             if (r.Width >= 1400 && r.Height >= 1000)
             {
                 Width = 1400;
                 Height = 1000;
-                x = (r.Width - 1400) / 2;
-                y = (r.Height - 1000) / 2;
+                x = r.X + (r.Width - 1400) / 2;
+                y = r.Y + (r.Height - 1000) / 2;
                 Maximized = false;
             }
             else

@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             // Drawing happens at rCard's reference size; the result is scaled once onto canvas.
@@ -41,6 +42,7 @@ namespace solitaire
 
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -49,6 +51,9 @@ namespace solitaire
             canvas.MakeTransparent(Color.Magenta);
 
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // e.g. rFace.X 10, rCard.Width 100, width 140 gives 14; without the double casts the
             // ratio would be integer-divided.

@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             Bitmap card = new Bitmap(
@@ -41,6 +42,7 @@ namespace solitaire
             // Only pixels exactly magenta become transparent.
             card.MakeTransparent(Color.Magenta);
 
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -49,6 +51,9 @@ namespace solitaire
             canvas.MakeTransparent(Color.Magenta);
 
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // Reference offset scaled to width, e.g. rFace.X 10, rCard.Width 100, width 150 gives
             // 15; the casts avoid integer division.

@@ -7,6 +7,7 @@ namespace solitaire
     {
         private void load_card()
         {
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
 
             Bitmap card = new Bitmap(
@@ -45,6 +46,7 @@ namespace solitaire
 
             // Second pass: the card is scaled onto canvas, which is re-keyed to magenta so its
             // gaps become transparent.
+            graph.Dispose();
             graph = Graphics.FromImage(canvas);
             graph.InterpolationMode =
                 System.Drawing.Drawing2D.InterpolationMode.High;
@@ -53,6 +55,9 @@ namespace solitaire
             canvas.MakeTransparent(Color.Magenta);
 
             DrawBlackBorder(canvas);
+            graph.Dispose();
+            card.Dispose();
+            number.Dispose();
 
             // e.g. rFace.X 10, rCard.Width 100, width 110 gives 11; without the casts, integer
             // division would lose the ratio.

@@ -195,6 +195,7 @@ namespace solitaire {
                 g1.Clear(Color.Magenta);
                 DrawBlankCard(g1);
                 b2.MakeTransparent(Color.Magenta);
+                g1.Dispose();
                 g1 = Graphics.FromImage(b1);
                 g1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
                 g1.DrawImage(back, 0, 0, b1.Width, b1.Height);
@@ -210,10 +211,14 @@ namespace solitaire {
                         }
                     }
                 }
+                g1.Dispose();
                 g1 = Graphics.FromImage(b);
                 g1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
                 g1.DrawImage(b1, 0, 0, width, height);
+                g1.Dispose();
             }
+            b1.Dispose();
+            b2.Dispose();
 
             DrawBlackBorder(b);
             return b;
@@ -226,7 +231,9 @@ namespace solitaire {
             {
                 // This loads the embedded resource with that name from the assembly holding Card.
                 Bitmap b = new Bitmap(typeof(Card), background_name);
+                if (face_down_image != null) face_down_image.Dispose();
                 face_down_image = draw_face_down_card(b);
+                b.Dispose();
                 // For example, at width 165 the slip is 81 / 495 * 165 = 27.
                 this.slip = (int)((((double)rFace.X) / rCard.Width) * this.width);
             }

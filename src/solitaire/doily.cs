@@ -11,6 +11,7 @@ namespace solitaire {
             // Example at 165x255 with slip 27: w = 110 and h = 200, then y = 18, w = 72, h = 146,
             // and the pen is 9 wide.
             slip = (int)((((double)Card.rFace.X) / Card.rCard.Width) * this.width);
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(canvas);
             g.Clear(Color.Magenta);
@@ -33,6 +34,9 @@ namespace solitaire {
             rr.DrawRoundRectangle(g, p, slip + y, slip + y + y, w, h, y);
 
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            g.Dispose();
+            b.Dispose();
+            p.Dispose();
         }
         public Vertical_stack_doily()
         {
@@ -69,6 +73,7 @@ namespace solitaire {
         private void load_card()
         {
             slip = (int)((((double)Card.rFace.X) / Card.rCard.Width) * this.width);
+            if (canvas != null) canvas.Dispose();
             canvas = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(canvas);
             g.Clear(Color.Magenta);
@@ -89,6 +94,9 @@ namespace solitaire {
             rr.DrawRoundRectangle(g, p, slip + y + y, slip + y, w, h, y);
 
             ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            g.Dispose();
+            b.Dispose();
+            p.Dispose();
         }
         public Horizontal_stack_doily()
         {
