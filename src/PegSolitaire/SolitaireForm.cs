@@ -59,35 +59,35 @@ namespace Solitaire
         private void InitializeComponent()
         {
             this.MenuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.OpnieuwToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.EindeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.EindeToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
             // MenuStrip1
             // 
             this.MenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.EindeToolStripMenuItem,
-            this.EindeToolStripMenuItem1});
+            this.OpnieuwToolStripMenuItem,
+            this.EindeToolStripMenuItem});
             this.MenuStrip1.Location = new System.Drawing.Point(0, 0);
             this.MenuStrip1.Name = "MenuStrip1";
             this.MenuStrip1.Size = new System.Drawing.Size(284, 24);
             this.MenuStrip1.TabIndex = 0;
             this.MenuStrip1.Text = "MenuStrip1";
             // 
+            // OpnieuwToolStripMenuItem
+            // 
+            this.OpnieuwToolStripMenuItem.Name = "OpnieuwToolStripMenuItem";
+            this.OpnieuwToolStripMenuItem.Size = new System.Drawing.Size(64, 20);
+            this.OpnieuwToolStripMenuItem.Text = "Opnieuw";
+            this.OpnieuwToolStripMenuItem.Click += new System.EventHandler(this.OpnieuwToolStripMenuItem_Click);
+            // 
             // EindeToolStripMenuItem
             // 
             this.EindeToolStripMenuItem.Name = "EindeToolStripMenuItem";
-            this.EindeToolStripMenuItem.Size = new System.Drawing.Size(64, 20);
-            this.EindeToolStripMenuItem.Text = "Opnieuw";
+            this.EindeToolStripMenuItem.Size = new System.Drawing.Size(48, 20);
+            this.EindeToolStripMenuItem.Text = "Einde";
             this.EindeToolStripMenuItem.Click += new System.EventHandler(this.EindeToolStripMenuItem_Click);
-            // 
-            // EindeToolStripMenuItem1
-            // 
-            this.EindeToolStripMenuItem1.Name = "EindeToolStripMenuItem1";
-            this.EindeToolStripMenuItem1.Size = new System.Drawing.Size(48, 20);
-            this.EindeToolStripMenuItem1.Text = "Einde";
-            this.EindeToolStripMenuItem1.Click += new System.EventHandler(this.EindeToolStripMenuItem1_Click);
             // 
             // SolitaireForm
             // 
@@ -104,8 +104,8 @@ namespace Solitaire
             this.PerformLayout();
         }
         private System.Windows.Forms.MenuStrip MenuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem OpnieuwToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem EindeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem EindeToolStripMenuItem1;
         public SolitaireForm()
         {
             // Resize is hooked before InitializeComponent, which sets ClientSize and can raise
@@ -316,7 +316,7 @@ namespace Solitaire
 
             return resterendeZetten;
         }
-        private void EindeToolStripMenuItem1_Click(object sender, System.EventArgs e)
+        private void EindeToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             this.Dispose();
         }
@@ -340,7 +340,7 @@ namespace Solitaire
             // The same empty centre as in TekenVierkanten and the SolitaireBord constructor.
             labeltabel[3, 3].Text = "";
         }
-        private void EindeToolStripMenuItem_Click(object sender, System.EventArgs e)
+        private void OpnieuwToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             reset();
         }

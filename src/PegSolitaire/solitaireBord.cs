@@ -81,12 +81,12 @@ namespace Solitaire
             if (x1 > x2 || y1 > y2)
             {
                 // bij sprong naar links moeten plaatsen omgewisseld worden omwille van de berekening
-                int var = x1;
+                int wissel = x1;
                 x1 = x2;
-                x2 = var;
-                var = y1;
+                x2 = wissel;
+                wissel = y1;
                 y1 = y2;
-                y2 = var;
+                y2 = wissel;
             }
             if (x1 == x2)
             {
