@@ -26,7 +26,7 @@ namespace solitaire {
             // bottom to stay inside the box.
             g.DrawLine(p, slip + y + y, slip + y + y, width - slip - y - y, height - slip - y - y - y);
             g.DrawLine(p, width - slip - y - y, slip + y + y, slip + y + y, height - slip - y - y - y);
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
             g.Dispose();
             p.Dispose();
         }

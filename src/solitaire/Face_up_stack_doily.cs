@@ -23,7 +23,7 @@ namespace solitaire {
             h -= y * 3;
             Pen p = new Pen(Color.LightGreen, y / 2);
             rr.DrawRoundRectangle(g, p, slip + y, slip + y, w, h, y);
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
             g.Dispose();
             p.Dispose();
         }

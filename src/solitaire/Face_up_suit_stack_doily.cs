@@ -26,7 +26,7 @@ namespace solitaire {
             // The circle is 2y across. At the default size it is 36 pixels, with its corner at
             // slip + 36, slip + 73.
             g.FillEllipse(b, slip + w / 2, slip + h / 2, y * 2, y * 2);
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
             g.Dispose();
             p.Dispose();
             b.Dispose();

@@ -83,7 +83,7 @@ namespace solitaire {
         public void Bonus(int seconds) {
             // Bonus does not call GameStarted. For example, 90 seconds adds 180 / 90 * 3000 =
             // 6000, and 180 seconds adds 3000.
-            score += (int)(((double)180.0 / (double)seconds) * 3000.0);
+            score += (int)((180.0 / seconds) * 3000.0);
         }
     }    
 }

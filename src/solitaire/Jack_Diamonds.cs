@@ -68,9 +68,9 @@ namespace solitaire
             // a second time after scaling.
             g.Clear(Color.Magenta);
             g.DrawImage(card_image, 0, 0, width, height);
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
 
-            DrawBlackBorder((Bitmap)canvas);
+            DrawBlackBorder(canvas);
             g.Dispose();
             card_image.Dispose();
             jack.Dispose();

@@ -62,9 +62,9 @@ namespace solitaire
             // scaling.
             g.Clear(Color.Magenta);
             g.DrawImage(card_image, 0, 0, width, height);
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
 
-            DrawBlackBorder((Bitmap)canvas);
+            DrawBlackBorder(canvas);
             g.Dispose();
             card_image.Dispose();
             jack.Dispose();

@@ -272,7 +272,7 @@ namespace solitaire
 			this.ResizeToCardSize();
 
 			last_mouse_x = 0;
-			last_mouse_x = 0;
+			last_mouse_y = 0;
 
 			last_image_x = 0;
 			last_image_y = 0;

@@ -23,7 +23,7 @@ namespace solitaire
             Bitmap tcanvas = new Bitmap(rCard.Width, rCard.Height);					// instantiate a bitmap to the original size of the card
 
             // If the embedded resource is missing or misnamed, this constructor throws.
-            Image img_number_b = (Image)new Bitmap(this.GetType(), "b7.gif");		// load the number image
+            Image img_number_b = new Bitmap(this.GetType(), "b7.gif");		// load the number image
 
             Graphics tg = Graphics.FromImage(tcanvas);									// get the graphics object of the large bitmap
             tg.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;		// set HighQuality for optimal drawing.
@@ -59,8 +59,8 @@ namespace solitaire
             // only exactly magenta pixels turn transparent; edge pixels blended by interpolation
             // keep their colour.
             g.DrawImage(tcanvas, 0, 0, width, height	);										// draw the large card onto the small card
-            ((Bitmap)canvas).MakeTransparent(System.Drawing.Color.Magenta);						// make the magenta color transparent
-            DrawBlackBorder((Bitmap)canvas);													// draw a black border around the card
+            canvas.MakeTransparent(System.Drawing.Color.Magenta);						// make the magenta color transparent
+            DrawBlackBorder(canvas);													// draw a black border around the card
             tg.Dispose();
             g.Dispose();
             tcanvas.Dispose();

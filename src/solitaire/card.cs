@@ -244,16 +244,16 @@ namespace solitaire {
         /// </summary>
         public Image[] GetFaceDownCards()
         {
-            Image[] ids = new Image[6];
-            Bitmap id = new Bitmap(typeof(Card), "biggy.jpg");
+            Image[] backs = new Image[6];
+            Bitmap strip = new Bitmap(typeof(Card), "biggy.jpg");
             for (int ix = 0; ix < 6; ix++)
             {
-                ids[ix] = new Bitmap(190, 271);
-                Graphics g = Graphics.FromImage(ids[ix]);
+                backs[ix] = new Bitmap(190, 271);
+                Graphics g = Graphics.FromImage(backs[ix]);
                 Rectangle r = new Rectangle(0, 0, 190, 271);
-                g.DrawImage(id, r, 0, ix * 271, 190, 271, GraphicsUnit.Pixel);
+                g.DrawImage(strip, r, 0, ix * 271, 190, 271, GraphicsUnit.Pixel);
             }
-            return ids;
+            return backs;
         }
         public void SetFaceDownCard(int index)
         {
@@ -406,16 +406,16 @@ namespace solitaire {
             {
                 return;
             }
-            double image_ratio = ((double)image.Width) / ((double)width);
-            double height_ratio = ((double)image.Height) / ((double)height);
-            if (image_ratio < height_ratio)
+            double width_ratio = (double)image.Width / width;
+            double height_ratio = (double)image.Height / height;
+            if (width_ratio < height_ratio)
             {
                 int new_width = (int)(image.Width / height_ratio);
                 x += (width - new_width) / 2;
                 g.DrawImage(image, x, y, new_width, height);
                 return;
             }
-            int new_height = (int)(image.Height / image_ratio);
+            int new_height = (int)(image.Height / width_ratio);
             y += (height - new_height) / 2;
             g.DrawImage(image, x, y, width, new_height);
         }

@@ -33,7 +33,7 @@ namespace solitaire {
             rr.FillRoundRectangle(g, b, slip + y, slip + y + y, w, h, y);
             rr.DrawRoundRectangle(g, p, slip + y, slip + y + y, w, h, y);
 
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
             g.Dispose();
             b.Dispose();
             p.Dispose();
@@ -93,7 +93,7 @@ namespace solitaire {
             rr.FillRoundRectangle(g, b, slip + y + y, slip + y, w, h, y);
             rr.DrawRoundRectangle(g, p, slip + y + y, slip + y, w, h, y);
 
-            ((Bitmap)canvas).MakeTransparent(Color.Magenta);
+            canvas.MakeTransparent(Color.Magenta);
             g.Dispose();
             b.Dispose();
             p.Dispose();
