@@ -70,9 +70,8 @@ namespace Solitaire {
 			// i-- keeps i at index1, so the loop relies on MoveCard shrinking fromStack. Each card
 			// goes to index2 + countFix, which keeps the moved run in order.
 			for(int i = index1; i < table.stacks[fromStack].NumCards;i++) {
-				int numC = index2;
 				table.stacks[fromStack].cards[i].isBeingMoved = false;
-				table.stacks[fromStack].MoveCard(i, table.stacks[toStack], numC + countFix);
+				table.stacks[fromStack].MoveCard(i, table.stacks[toStack], index2 + countFix);
 				i--;
 				countFix++;
 			}
@@ -85,9 +84,8 @@ namespace Solitaire {
 		public override void Undo(ref PlayTable table) {
 			int countFix = 0;
 			for(int i = index2; i < table.stacks[toStack].NumCards; i++) {
-				int numC = index1;
 				table.stacks[toStack].cards[i].isBeingMoved =false;
-				table.stacks[toStack].MoveCard(i, table.stacks[fromStack], numC + countFix);
+				table.stacks[toStack].MoveCard(i, table.stacks[fromStack], index1 + countFix);
 				i--;
 				countFix++;
 			}

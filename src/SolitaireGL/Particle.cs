@@ -60,8 +60,8 @@ namespace Solitaire
             alive = true;
             this.lifeSpan = lifeSpan;
             lifeCurrent = lifeSpan;
-            velocity = new Vector2((float)Calc.Lerp(-maxVelocity, maxVelocity, My.rand.NextDouble()), 
-                                    (float)Calc.Lerp(-maxVelocity, maxVelocity, My.rand.NextDouble()));
+            velocity = new Vector2(Calc.Lerp(-maxVelocity, maxVelocity, My.rand.NextDouble()), 
+                                    Calc.Lerp(-maxVelocity, maxVelocity, My.rand.NextDouble()));
             points = new Vector2[4];
             points[0] = new Vector2(0.5f, 0.5f);
             if(corner == Corner.TopLeft)

@@ -438,9 +438,9 @@ namespace Solitaire
             float biggestY = 0f;
             for (int i=0; i<stacks.Count; i++)
             {
-                float num = stacks.ElementAt(i).Value.lastCardRec.Bottom;
-                if (num > biggestY)
-                    biggestY = num;
+                float bottom = stacks.ElementAt(i).Value.lastCardRec.Bottom;
+                if (bottom > biggestY)
+                    biggestY = bottom;
             }
             biggestY += SPACING * 3;
             biggestY -= view.position.Y;

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Solitaire.Tests
 {
-    public class PlayTableJobTests : TableTestBase
+    public class Game1Tests : TableTestBase
     {
         [Fact]
         public void StartDealsSevenPlayStacksAnd24ToDraw()
