@@ -2153,7 +2153,7 @@ namespace solitaire
 		{
 			ArrayList pending_stack = new ArrayList();
 			bool moved_once = false;
-            bool ace_found;
+            bool face_down_found;
             Stack move_to_stack = null;
             int move_to = 0;
 
@@ -2162,19 +2162,19 @@ namespace solitaire
 
 			foreach( Stack play_stack_temp in play_stack )
 			{
-				ace_found = false;
+				face_down_found = false;
 				foreach( Card card in play_stack_temp )
 				{
-					// ace_found becomes true once a face-down card has been seen in this stack.
+					// face_down_found becomes true once a face-down card has been seen in this stack.
 					// The first face-up card after it is the base of the run that may move.
-					if( card.FaceDown == true ) ace_found = true;
+					if( card.FaceDown == true ) face_down_found = true;
 					// moved_once is set by a face-up king that has face-down cards under it, and
 					// also by a king on top of the up stack. Once set, it lets runs with nothing
 					// face down under them be considered too.
-					if( card.FaceDown == false && card.Rank == 13 && ace_found ) moved_once = true;
+					if( card.FaceDown == false && card.Rank == 13 && face_down_found ) moved_once = true;
 
 					// only the first face up card of the stack is considered
-					if( card.FaceDown == false && (ace_found || moved_once) )
+					if( card.FaceDown == false && (face_down_found || moved_once) )
 					{
 						for( int container = 0; container < play_stack.Length; container++ )
 						{
@@ -2198,7 +2198,7 @@ namespace solitaire
 									// A king goes to an empty stack only if face-down cards lie
 									// under it. This keeps a king that is already at the bottom
 									// from moving between empty columns forever.
-									if( ace_found )
+									if( face_down_found )
 									{
 										// found a match
 										move_to_stack = play_stack_find_match;
@@ -2454,19 +2454,19 @@ namespace solitaire
 			// before this and as a result nothing is done
 			if( moved_once == true )
 			{
-				ace_found = false;
+				face_down_found = false;
 				move_to_stack = null;
 				move_to = 0;
 				foreach( Stack play_stack_temp in play_stack )
 				{
-					ace_found = false;
+					face_down_found = false;
 					foreach( Card card in play_stack_temp )
 					{
-						if( card.FaceDown == true ) ace_found = true;
-						if( card.FaceDown == false && card.Rank == 13 && ace_found ) moved_once = true;
+						if( card.FaceDown == true ) face_down_found = true;
+						if( card.FaceDown == false && card.Rank == 13 && face_down_found ) moved_once = true;
 
 						// only the first face up card of the stack is considered
-						if( card.FaceDown == false && (ace_found || moved_once) )
+						if( card.FaceDown == false && (face_down_found || moved_once) )
 						{
 							for( int container = 0; container < play_stack.Length; container++ )
 							{
@@ -2487,7 +2487,7 @@ namespace solitaire
 									}
 									else if( play_stack_find_match.Empty == true && card.Rank == 13 )
 									{
-										if( ace_found )
+										if( face_down_found )
 										{
 											// found a match
 											move_to_stack = play_stack_find_match;
@@ -2675,20 +2675,20 @@ namespace solitaire
 
 			ArrayList pending_stack = new ArrayList();
 			bool moved_once = false;
-			bool ace_found;
+			bool face_down_found;
 			Stack move_to_stack = null;
 			int move_to = 0;
 
 			foreach( Stack play_stack_temp in play_stack )
 			{
-				ace_found = false;
+				face_down_found = false;
 				foreach( Card card in play_stack_temp )
 				{
-					if( card.FaceDown == true ) ace_found = true;
-					if( card.FaceDown == false && card.Rank == 13 && ace_found ) moved_once = true;
+					if( card.FaceDown == true ) face_down_found = true;
+					if( card.FaceDown == false && card.Rank == 13 && face_down_found ) moved_once = true;
 
 					// only the first face up card of the stack is considered
-					if( card.FaceDown == false && (ace_found || moved_once) )
+					if( card.FaceDown == false && (face_down_found || moved_once) )
 					{
 						for( int container = 0; container < play_stack.Length; container++ )
 						{
@@ -2709,7 +2709,7 @@ namespace solitaire
 								}
 								else if( play_stack_find_match.Empty == true && card.Rank == 13 )
 								{
-									if( ace_found )
+									if( face_down_found )
 									{
 										// found a match
 										move_to_stack = play_stack_find_match;
@@ -2981,19 +2981,19 @@ namespace solitaire
 
 			if( moved_once == true )
 			{
-				ace_found = false;
+				face_down_found = false;
 				move_to_stack = null;
 				move_to = 0;
 				foreach( Stack play_stack_temp in play_stack )
 				{
-					ace_found = false;
+					face_down_found = false;
 					foreach( Card card in play_stack_temp )
 					{
-						if( card.FaceDown == true ) ace_found = true;
-						if( card.FaceDown == false && card.Rank == 13 && ace_found ) moved_once = true;
+						if( card.FaceDown == true ) face_down_found = true;
+						if( card.FaceDown == false && card.Rank == 13 && face_down_found ) moved_once = true;
 
 						// only the first face up card of the stack is considered
-						if( card.FaceDown == false && (ace_found || moved_once) )
+						if( card.FaceDown == false && (face_down_found || moved_once) )
 						{
 							for( int container = 0; container < play_stack.Length; container++ )
 							{
@@ -3014,7 +3014,7 @@ namespace solitaire
 									}
 									else if( play_stack_find_match.Empty == true && card.Rank == 13 )
 									{
-										if( ace_found )
+										if( face_down_found )
 										{
 											// found a match
 											move_to_stack = play_stack_find_match;
