@@ -2344,6 +2344,7 @@ namespace solitaire
 						// redraw the board
 						this.DrawStaticBoard();
 
+						game_score.CardToSuit();
 						CheckForGameFinished();
 						CheckForAutoFinish();
 
@@ -2351,8 +2352,6 @@ namespace solitaire
 						this.Invalidate();
 
 						bAutoPlayMoved = true;
-
-						game_score.CardToSuit();
 
 						return;
 					}
@@ -2392,6 +2391,7 @@ namespace solitaire
 								// redraw the board
 								this.DrawStaticBoard();
 
+								game_score.CardToSuit();
 								CheckForGameFinished();
 								CheckForAutoFinish();
 
@@ -2399,8 +2399,6 @@ namespace solitaire
 								this.Invalidate();
 
 								bAutoPlayMoved = true;
-
-								game_score.CardToSuit();
 
 								return;
 							}
@@ -2432,6 +2430,7 @@ namespace solitaire
 								// redraw the board
 								this.DrawStaticBoard();
 
+								game_score.CardToSuit();
 								CheckForGameFinished();
 								CheckForAutoFinish();
 
@@ -2439,8 +2438,6 @@ namespace solitaire
 								this.Invalidate();
 
 								bAutoPlayMoved = true;
-
-								game_score.CardToSuit();
 
 								return;
 							}
@@ -2875,6 +2872,7 @@ namespace solitaire
 						// redraw the board
 						this.DrawStaticBoard();
 
+						game_score.CardToSuit();
 						CheckForGameFinished();
 						CheckForAutoFinish();
 
@@ -2882,8 +2880,6 @@ namespace solitaire
 						this.Invalidate();
 
 						bAutoPlayMoved = true;
-
-						game_score.CardToSuit();
 
 						return;
 					}
@@ -2921,6 +2917,7 @@ namespace solitaire
 								// redraw the board
 								this.DrawStaticBoard();
 
+								game_score.CardToSuit();
 								CheckForGameFinished();
 								CheckForAutoFinish();
 
@@ -2928,8 +2925,6 @@ namespace solitaire
 								this.Invalidate();
 
 								bAutoPlayMoved = true;
-
-								game_score.CardToSuit();
 
 								return;
 							}
@@ -2962,6 +2957,7 @@ namespace solitaire
 								// redraw the board
 								this.DrawStaticBoard();
 
+								game_score.CardToSuit();
 								CheckForGameFinished();
 								CheckForAutoFinish();
 
@@ -2969,8 +2965,6 @@ namespace solitaire
 								this.Invalidate();
 
 								bAutoPlayMoved = true;
-
-								game_score.CardToSuit();
 
 								return;
 							}

@@ -268,5 +268,34 @@ namespace solitaire.Tests
             for (int i = 0; i < 400 && board() == start; i++) Call("auto_play2_timer_Tick", form, EventArgs.Empty);
             Assert.NotEqual(start, board());
         }
+
+        [Fact]
+        public void AutoPlayThatWinsKeepsTheWonScoreAndStopsTheClock()
+        {
+            Stack[] suits = (Stack[])Field("suit_stack");
+            Stack("down_stack").Clear();
+            Stack("up_stack").Clear();
+            for (int i = 0; i < 7; i++) Play(i).Clear();
+            foreach (Stack stack in suits) stack.Clear();
+            for (int rank = 1; rank <= 13; rank++)
+                foreach (Card c in (Deck)Field("deck"))
+                {
+                    if (c.Rank != rank) continue;
+                    c.FaceDown = false;
+                    if (rank == 13 && c is Heart) { Play(0).Add(c); continue; }
+                    Array.Find(suits, s => rank == 1 ? s.Empty : Card.SuitsMatch(s.TopCard, c)).Add(c);
+                }
+            GameScore score = (GameScore)Field("game_score");
+            score.Start();
+            System.Threading.Thread.Sleep(1100);
+            Menu("menuItem_AutoPlay");
+            for (int i = 0; i < 50 && !(bool)Field("bFinished"); i++) Call("auto_play2_timer_Tick", form, EventArgs.Empty);
+            Assert.True((bool)Field("bFinished"));
+            Assert.False(((Timer)Field("game_timer")).Enabled);
+            Assert.Equal("score: " + score.Score, ((StatusBarPanel)Field("statusBarPanel_Score")).Text);
+
+            Menu("menuItem_AutoPlay");
+            Assert.Equal(24, Stack("down_stack").Count);
+        }
     }
 }
